@@ -120,6 +120,7 @@ namespace Galletor.Framework.Log.Tests
                 return body;
             });
             MLogger.InitServerLog(url, LogLevel.None);
+            Assert.True(received.Wait(10000), "nothing was posted");
             string body = received.Result;
             Assert.StartsWith("msg=", body);
             Assert.Equal(text, WebUtility.UrlDecode(body.Substring(4)));
