@@ -55,7 +55,7 @@ namespace Galletor.Framework.Log
                 // One file per calendar day, e.g. "2024-05-01" with no extension; every call that
                 // day appends to it.
                 string fileName = TempDictionary + "/" + AddDictionary + date;
-                StreamWriter sw = new StreamWriter(fileName, true);
+                using StreamWriter sw = new StreamWriter(fileName, true);
                 // Each entry is a header line of date, time and UID, then the message, then a
                 // blank line. UID is "" until SetUid runs.
                 sw.WriteLine(date + " " + DateTime.Now.ToString("HH:mm:ss") + " " + MLogger.UID);
@@ -85,8 +85,8 @@ namespace Galletor.Framework.Log
             {
                 try
                 {
-                    System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open);
-                    System.IO.StreamReader sr = new System.IO.StreamReader(fs);
+                    using System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open);
+                    using System.IO.StreamReader sr = new System.IO.StreamReader(fs);
                     result = sr.ReadToEnd();
                     sr.Close();
                     fs.Close();

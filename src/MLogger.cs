@@ -58,14 +58,14 @@ namespace Galletor.Framework.Log
         }
 
         /// <summary>
-        /// Logs holds a single entry here; with the default null log, the foreach loops call a
-        /// method on null and throw.
+        /// Logs holds this one log; the default null log leaves it empty, so there are no outputs,
+        /// but file saving still runs.
         /// </summary>
         public static void Init(LogLevel level = LogLevel.None, ILog log = null, bool isLogStackTrace = false)
         {
             IsLogStackTrace = isLogStackTrace;
             Levels = level;
-            Logs = new ILog[] {log};
+            Logs = log == null ? new ILog[0] : new ILog[] {log};
         }
 
         /// <summary>
@@ -100,8 +100,8 @@ namespace Galletor.Framework.Log
                 // when ServerLevels allows it.
                 if (Logs != null)
                 {
-                    // A null message throws here.
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message.ToString());
+                    // A null message saves nothing.
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message.ToString());
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -181,7 +181,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message.ToString());
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -210,7 +210,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message.ToString());
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }

@@ -52,6 +52,9 @@ namespace Galletor.Framework.Log.Tests
             Assert.Equal(2, Count(text, "Error: error-msg"));
             Assert.Equal(2, Count(text, "Warning: custom-msg"));
             Assert.Equal(2, Count(text, "Exception: System.InvalidOperationException: exc-msg"));
+            MLogger.Init(LogLevel.All, (ILog)null);
+            MLogger.LogError("no-output");
+            Assert.DoesNotContain("no-output", console.ToString());
         }
 
         private class TraceLog : ILog
@@ -86,6 +89,7 @@ namespace Galletor.Framework.Log.Tests
             MLogger.LogWarning("not-saved");
             MLogger.LogException(new Exception("saved-exception"));
             MLogger.LogCustom("");
+            MLogger.LogError(null);
             return Path.Combine(FileUtil.GetPath(), DateTime.Now.ToString("yyyy-MM-dd"));
         }
 
