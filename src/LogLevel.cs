@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 namespace Galletor.Framework.Log
 {
@@ -15,12 +14,12 @@ namespace Galletor.Framework.Log
         Exception = (1 << 2),
         Error = (1 << 3), //错误日志开启
         Custom = (1 << 4),
-        ErrorPlus = ((1 << 3) | (1 << 4)), //错误加强日志开启
-        ExceptionPlus = ((1 << 2) | (1 << 3) | (1 << 4)),
-        WarningPlus = ((1 << 1) | (1 << 2) | (1 << 3) | (1 << 4)),
+        ErrorPlus = Error | Custom, //错误加强日志开启
+        ExceptionPlus = Exception | Error | Custom,
+        WarningPlus = Warning | Exception | Error | Custom,
         /// <summary>
         /// All equals 31, every single bit set.
         /// </summary>
-        All = ((((1 << 0) | (1 << 1)) | (1 << 2)) | (1 << 3) | (1 << 4))
+        All = Info | Warning | Exception | Error | Custom
     }
 }
