@@ -6,7 +6,7 @@ namespace Galletor.Framework.Log
 {
     public class FileUtil
     {
-        private static string AddDictionary
+        private static string LogFolder
         {
             get { return "localLog/"; }
         }
@@ -25,8 +25,7 @@ namespace Galletor.Framework.Log
             {
                 return;
             }
-            DateTime d = DateTime.Now;
-            string date = d.ToString("yyyy-MM-dd");
+            string date = DateTime.Now.ToString("yyyy-MM-dd");
             try
             {
                 // The "yyyy-MM-dd" format has no '/', so index is always -1 and only the else
@@ -35,35 +34,34 @@ namespace Galletor.Framework.Log
                 int index = date.LastIndexOf("/");
                 if (index >= 0)
                 {
-                    string s = date.Substring(0, index + 1);
-                    if (!System.IO.Directory.Exists(TempDictionary + "/" + AddDictionary + s))
+                    string subFolder = date.Substring(0, index + 1);
+                    if (!System.IO.Directory.Exists(TempDictionary + "/" + LogFolder + subFolder))
                     {
-                        System.IO.Directory.CreateDirectory(TempDictionary + "/" + AddDictionary + s);
+                        System.IO.Directory.CreateDirectory(TempDictionary + "/" + LogFolder + subFolder);
                     }
 
                 }
                 else
                 {
 
-                    if (!System.IO.Directory.Exists(TempDictionary + "/" + AddDictionary))
+                    if (!System.IO.Directory.Exists(TempDictionary + "/" + LogFolder))
                     {
 
-                        System.IO.Directory.CreateDirectory(TempDictionary + "/" + AddDictionary);
+                        System.IO.Directory.CreateDirectory(TempDictionary + "/" + LogFolder);
                     }
 
                 }
                 // One file per calendar day, e.g. "2024-05-01" with no extension; every call that
                 // day appends to it.
-                string fileName = TempDictionary + "/" + AddDictionary + date;
+                string fileName = TempDictionary + "/" + LogFolder + date;
                 using StreamWriter sw = new StreamWriter(fileName, true);
                 // Each entry is a header line of date, time and UID, then the message, then a
                 // blank line. UID is "" until SetUid runs.
                 sw.WriteLine(date + " " + DateTime.Now.ToString("HH:mm:ss") + " " + MLogger.UID);
                 sw.WriteLine(data);
                 sw.WriteLine();
-                sw.Close();
             }
-            catch (Exception exc)
+            catch (Exception)
             {
             }
 
@@ -71,8 +69,8 @@ namespace Galletor.Framework.Log
 
         public static bool check_file_exsit(string fileName)
         {
-            string ss = TempDictionary + "/" + AddDictionary + fileName;
-            return System.IO.File.Exists(ss);
+            string path = TempDictionary + "/" + LogFolder + fileName;
+            return System.IO.File.Exists(path);
         }
         /// <summary>
         /// Unlike the other readers, fileName is used as given, not under the log folder; GetFiles
@@ -88,13 +86,9 @@ namespace Galletor.Framework.Log
                     using System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open);
                     using System.IO.StreamReader sr = new System.IO.StreamReader(fs);
                     result = sr.ReadToEnd();
-                    sr.Close();
-                    fs.Close();
-                    fs.Dispose();
-                    sr.Dispose();
 
                 }
-                catch (Exception exc)
+                catch (Exception)
                 {
                     // Any read failure returns defaultstr, which is null unless given.
                     result = defaultstr;
@@ -111,10 +105,10 @@ namespace Galletor.Framework.Log
                 try
                 {
                     // Relative to the log folder, so pass a bare file name here.
-                    string ss = TempDictionary + "/" + AddDictionary + fileName;
-                    data = System.IO.File.ReadAllBytes(ss);
+                    string path = TempDictionary + "/" + LogFolder + fileName;
+                    data = System.IO.File.ReadAllBytes(path);
                 }
-                catch (System.Exception exc)
+                catch (System.Exception)
                 {
 
                 }
@@ -128,19 +122,19 @@ namespace Galletor.Framework.Log
         /// </summary>
         public static void DeleteAllFiles()
         {
-            string[] ss = GetFiles();
-            if (ss == null)
+            string[] files = GetFiles();
+            if (files == null)
             {
                 return;
             }
             try
             {
-                foreach (string n in ss)
+                foreach (string file in files)
                 {
-                    System.IO.File.Delete(n);
+                    System.IO.File.Delete(file);
                 }
             }
-            catch (System.Exception exc)
+            catch (System.Exception)
             {
 
             }
@@ -152,7 +146,7 @@ namespace Galletor.Framework.Log
         /// </summary>
         public static string[] GetFiles()
         {
-            string path = TempDictionary + "/" + AddDictionary;
+            string path = TempDictionary + "/" + LogFolder;
             if (!System.IO.Directory.Exists(path))
             {
 
@@ -163,7 +157,7 @@ namespace Galletor.Framework.Log
 
                 return System.IO.Directory.GetFiles(path);
             }
-            catch (System.Exception exc)
+            catch (System.Exception)
             {
                 return null;
             }
@@ -180,7 +174,7 @@ namespace Galletor.Framework.Log
         }
         public static string GetPath()
         {
-            return TempDictionary + "/" + AddDictionary;
+            return TempDictionary + "/" + LogFolder;
         }
     }
 }
