@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using UnityEngine;
-using Galletor.Framework.Log;
 
 namespace Galletor.Framework.Log
 {
@@ -31,12 +30,12 @@ namespace Galletor.Framework.Log
             ServerLevels = levels;
             //发送服务端 已存储的log文件
             UID = "";
-            string[] list = Galletor.Framework.Log.FileUtil.GetFiles();
+            string[] list = FileUtil.GetFiles();
             if (list != null)
             {
-                foreach (var VARIABLE in list)
+                foreach (var file in list)
                 {
-                    string str = Galletor.Framework.Log.FileUtil.file_get_contents(VARIABLE);
+                    string str = FileUtil.file_get_contents(file);
                     if (str != null)
                     {
                         //发送到服务端
@@ -48,7 +47,7 @@ namespace Galletor.Framework.Log
                 }
                 // Files are deleted right after the requests start, so a failed upload loses those
                 // entries.
-                Galletor.Framework.Log.FileUtil.DeleteAllFiles();
+                FileUtil.DeleteAllFiles();
             }
         }
 
@@ -101,7 +100,7 @@ namespace Galletor.Framework.Log
                 if (Logs != null)
                 {
                     // A null message saves nothing.
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
+                    FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -130,7 +129,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
+                    FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -152,7 +151,7 @@ namespace Galletor.Framework.Log
                 if (Logs != null)
                 {
                     // Only the message is saved; the exception type and stack trace are not.
-                    Galletor.Framework.Log.FileUtil.file_write_contents(exception.Message);
+                    FileUtil.file_write_contents(exception.Message);
                 }
             }
         }
@@ -181,7 +180,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
+                    FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -210,7 +209,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
+                    FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
