@@ -61,7 +61,7 @@ namespace Galletor.Framework.Log
                 sw.WriteLine(data);
                 sw.WriteLine();
             }
-            catch (Exception)
+            catch (Exception exc)
             {
             }
 
@@ -88,7 +88,7 @@ namespace Galletor.Framework.Log
                     result = sr.ReadToEnd();
 
                 }
-                catch (Exception)
+                catch (Exception exc)
                 {
                     // Any read failure returns defaultstr, which is null unless given.
                     result = defaultstr;
@@ -108,7 +108,7 @@ namespace Galletor.Framework.Log
                     string path = TempDictionary + "/" + LogFolder + fileName;
                     data = System.IO.File.ReadAllBytes(path);
                 }
-                catch (System.Exception)
+                catch (System.Exception exc)
                 {
 
                 }
@@ -134,7 +134,7 @@ namespace Galletor.Framework.Log
                     System.IO.File.Delete(file);
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception exc)
             {
 
             }
@@ -157,7 +157,7 @@ namespace Galletor.Framework.Log
 
                 return System.IO.Directory.GetFiles(path);
             }
-            catch (System.Exception)
+            catch (System.Exception exc)
             {
                 return null;
             }

@@ -30,12 +30,12 @@ namespace Galletor.Framework.Log
             ServerLevels = levels;
             //发送服务端 已存储的log文件
             UID = "";
-            string[] list = FileUtil.GetFiles();
+            string[] list = Galletor.Framework.Log.FileUtil.GetFiles();
             if (list != null)
             {
                 foreach (var file in list)
                 {
-                    string str = FileUtil.file_get_contents(file);
+                    string str = Galletor.Framework.Log.FileUtil.file_get_contents(file);
                     if (str != null)
                     {
                         //发送到服务端
@@ -47,7 +47,7 @@ namespace Galletor.Framework.Log
                 }
                 // Files are deleted right after the requests start, so a failed upload loses those
                 // entries.
-                FileUtil.DeleteAllFiles();
+                Galletor.Framework.Log.FileUtil.DeleteAllFiles();
             }
         }
 
@@ -100,7 +100,7 @@ namespace Galletor.Framework.Log
                 if (Logs != null)
                 {
                     // A null message saves nothing.
-                    FileUtil.file_write_contents(message?.ToString());
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    FileUtil.file_write_contents(message?.ToString());
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace Galletor.Framework.Log
                 if (Logs != null)
                 {
                     // Only the message is saved; the exception type and stack trace are not.
-                    FileUtil.file_write_contents(exception.Message);
+                    Galletor.Framework.Log.FileUtil.file_write_contents(exception.Message);
                 }
             }
         }
@@ -180,7 +180,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    FileUtil.file_write_contents(message?.ToString());
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
@@ -209,7 +209,7 @@ namespace Galletor.Framework.Log
             {
                 if (Logs != null)
                 {
-                    FileUtil.file_write_contents(message?.ToString());
+                    Galletor.Framework.Log.FileUtil.file_write_contents(message?.ToString());
                 }
             }
         }
